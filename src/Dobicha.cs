@@ -84,7 +84,7 @@ public class Dobicha : MonoBehaviour
         spriteRenderer.sprite = mySprite2;
         if (flag2 == 0 && addada!=0)
         {
-            GameObject.Find("Base").GetComponent<Saver>().v();
+            GameObject.Find("Base").GetComponent<Saver>().SaveProgress();
             flag2 = 1;
             StartCoroutine(Upload());
         }

@@ -18,7 +18,7 @@ public class LevelResetter : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Escape))
         {
             movingObject.transform.position = new Vector3(-1276, 0, 0);
-            GameObject.Find("Bear").GetComponent<Player_Control>().d2 = 0;
+            GameObject.Find("Bear").GetComponent<Player_Control>().controlEnabled = 0;
             GameObject.Find("rt").transform.position = new Vector3(963, 575, 0);
         }
     }
@@ -27,7 +27,7 @@ public class LevelResetter : MonoBehaviour
         if (stage == 0)
         {
             movingObject.transform.position = new Vector3(-2276, 0, 0);
-            GameObject.Find("Bear").GetComponent<Player_Control>().d2 = 1;
+            GameObject.Find("Bear").GetComponent<Player_Control>().controlEnabled = 1;
 
         }
         if (stage == 1)
@@ -41,7 +41,7 @@ public class LevelResetter : MonoBehaviour
         if (stage == 0)
         {
             movingObject.transform.position = new Vector3(963, 575, 0);
-            GameObject.Find("Bear").GetComponent<Player_Control>().d2 = 0;
+            GameObject.Find("Bear").GetComponent<Player_Control>().controlEnabled = 0;
         }
         if (stage == 1)
         {

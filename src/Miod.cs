@@ -61,7 +61,7 @@ public class Miod : MonoBehaviour
             {
                 state = 0f;
                 nektar -= 40f;
-                GameObject.Find("Base").GetComponent<Saver>().v();
+                GameObject.Find("Base").GetComponent<Saver>().SaveProgress();
                 StartCoroutine(Upload1());
                 vragSpeed = 1;
             }
@@ -110,7 +110,7 @@ public class Miod : MonoBehaviour
         }
         if(flag3 == 1f)
         {
-            GameObject.Find("Base").GetComponent<Saver>().v();
+            GameObject.Find("Base").GetComponent<Saver>().SaveProgress();
             flag3 = 0;
             StartCoroutine(Upload());
         }
