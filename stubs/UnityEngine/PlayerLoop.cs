@@ -33,16 +33,8 @@ namespace UnityEngine
 
         internal static void Step()
         {
-            List<MonoBehaviour> fresh;
-            while ((fresh = Behaviours.Where(b => !b.started).ToList()).Count > 0)
-            {
-                foreach (var b in fresh)
-                {
-                    b.started = true;
-                    Call(b, "Start");
-                }
-            }
-            foreach (var b in Behaviours.Where(b => b.started && !b.destroyed))
+            StartAll();
+            foreach (var b in Behaviours.Where(b => b.started))
             {
                 Call(b, "FixedUpdate");
             }
@@ -54,7 +46,7 @@ namespace UnityEngine
             {
                 Collide(a, b, "OnCollisionStay2D");
             }
-            foreach (var b in Behaviours.Where(b => b.started && !b.destroyed))
+            foreach (var b in Behaviours.Where(b => b.started))
             {
                 Call(b, "Update");
             }
@@ -78,7 +70,21 @@ namespace UnityEngine
             }
         }
 
-        // Empties the scene and builds the named one.
+        // Calls Start once on each component that has not started yet, also on those that a Start makes.
+        static void StartAll()
+        {
+            List<MonoBehaviour> fresh;
+            while ((fresh = Behaviours.Where(b => !b.started).ToList()).Count > 0)
+            {
+                foreach (var b in fresh)
+                {
+                    b.started = true;
+                    Call(b, "Start");
+                }
+            }
+        }
+
+        // Empties the scene and builds the named one; its components start before its first frame.
         internal static void Load(string scene)
         {
             SceneManager.requested = null;
@@ -88,6 +94,7 @@ namespace UnityEngine
             }
             routines.Clear();
             SceneManager.scenes[scene]();
+            StartAll();
         }
 
         static void Call(MonoBehaviour b, string method, params object[] args)
