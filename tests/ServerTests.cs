@@ -1,8 +1,8 @@
 using System;
 using System.Linq;
 using System.Net.Http;
-using System.Text;
 using System.Text.Json.Nodes;
+using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
 using UnityEngine;
 using Xunit;
@@ -108,9 +108,9 @@ public class ServerTests : Play, IClassFixture<ServerStandIn>
     }
 
     [Fact]
-    public void ServerChecksAtStartListThePlayersTwiceAndPutPlayerOne()
+    public async Task ServerChecksAtStartListThePlayersTwiceAndPutPlayerOne()
     {
-        server.PostAsync("players/", new StringContent("{\"name\":\"player_one\"}")).Wait();
+        await server.PostAsync("players/", new StringContent("{\"name\":\"player_one\"}"));
         PlayerPrefs.SetString("username_", "fay");
         Host.Boot("Login");
         Run("wait");

@@ -186,17 +186,9 @@ namespace UnityEngine
 
         static Dictionary<string, string> Prefs => prefs ??= File.Exists(file) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(file)) : new Dictionary<string, string>();
 
-        static void Set(string key, string value)
+        static void Save()
         {
-            if (value == null)
-            {
-                Prefs.Remove(key);
-            }
-            else
-            {
-                Prefs[key] = value;
-            }
-            File.WriteAllText(file, JsonSerializer.Serialize(prefs));
+            File.WriteAllText(file, JsonSerializer.Serialize(Prefs));
         }
 
         public static bool HasKey(string key) => Prefs.ContainsKey(key);
@@ -211,16 +203,28 @@ namespace UnityEngine
             return Prefs.TryGetValue(key, out string v) && v[0] == 's' ? v.Substring(1) : defaultValue;
         }
 
-        public static void SetFloat(string key, float value) => Set(key, "f" + value.ToString("R", CultureInfo.InvariantCulture));
+        public static void SetFloat(string key, float value)
+        {
+            Prefs[key] = "f" + value.ToString("R", CultureInfo.InvariantCulture);
+            Save();
+        }
 
-        public static void SetString(string key, string value) => Set(key, "s" + value);
+        public static void SetString(string key, string value)
+        {
+            Prefs[key] = "s" + value;
+            Save();
+        }
 
-        public static void DeleteKey(string key) => Set(key, null);
+        public static void DeleteKey(string key)
+        {
+            Prefs.Remove(key);
+            Save();
+        }
 
         public static void DeleteAll()
         {
             Prefs.Clear();
-            Set("", null);
+            Save();
         }
     }
 }
