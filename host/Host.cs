@@ -97,15 +97,15 @@ public static class Host
                 a.GetComponent<TMP_Dropdown>().value = int.Parse(text);
                 return true;
             case "click":
-                Component target = a.components.FirstOrDefault(c => c.GetType().GetMethod(text, Type.EmptyTypes) != null);
-                if (target == null)
+                var (target, method) = a.components.Select(c => (c, c.GetType().GetMethod(text, Type.EmptyTypes))).FirstOrDefault(t => t.Item2 != null);
+                if (method == null)
                 {
                     Console.Error.WriteLine("no " + text + " on " + a.name);
                     return false;
                 }
                 try
                 {
-                    target.GetType().GetMethod(text, Type.EmptyTypes).Invoke(target, null);
+                    method.Invoke(target, null);
                 }
                 catch (TargetInvocationException e)
                 {
