@@ -216,14 +216,9 @@ namespace UnityEngine
             return copy;
         }
 
-        // Back to a new game: no scene, no keys held, no time passed.
+        // Back to a new game before a Load: no keys held, no time passed.
         internal static void Reset()
         {
-            foreach (var o in objects.ToList())
-            {
-                Remove(o);
-            }
-            routines.Clear();
             Input.held.Clear();
             Input.down.Clear();
             SceneManager.requested = null;
