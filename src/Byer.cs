@@ -78,7 +78,7 @@ public class Byer : MonoBehaviour
     IEnumerator Upload2()
     {
         {
-            var data = "{'name':'".Replace("'", "\"") + EscapeJson(PlayerPrefs.GetString("username_")) + "',  'resources': {     'nektar': '".Replace("'", "\"") + Mathf.Round(PlayerPrefs.GetFloat("nektar_")) + "', 'miod': 0,'kriomiod': 0,'money':".Replace("'", "\"") + PlayerPrefs.GetFloat("money_") + "}}".Replace("'", "\"");
+            var data = "{'name':'".Replace("'", "\"") + EscapeJson(PlayerPrefs.GetString("username_")) + "',  'resources': {     'nektar': '".Replace("'", "\"") + Mathf.Round(PlayerPrefs.GetFloat("nektar_")) + "', 'miod': 0,'kriomiod': 0,'money':".Replace("'", "\"") + PlayerPrefs.GetFloat("money_").ToString(System.Globalization.CultureInfo.InvariantCulture) + "}}".Replace("'", "\"");
             using (var request = UnityWebRequest.Put("https://game-api.example/api/games/GAME_ID_PLACEHOLDER/players/" + PlayerPrefs.GetString("username_") + "/", data))
             {
                 request.SetRequestHeader("Content-Type", "application/json");

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Net.Http;
 using System.Text.Json.Nodes;
@@ -131,6 +132,26 @@ public class ServerTests : Play, IClassFixture<ServerStandIn>
         Run("click Base SaveProgress");
         Assert.Equal(13, (int)Fetch("players/gus/")["resources"]["nektar"]);
         Assert.Equal(5, (int)Fetch("players/gus/")["resources"]["money"]);
+    }
+
+    [Fact]
+    public void FractionalMoneyIsSavedUnderACommaDecimalLocale()
+    {
+        SignUp("ida");
+        var comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        CultureInfo.CurrentCulture = comma;
+        PlayerPrefs.SetFloat("money_", 5.5f);
+        Host.Boot("Game");
+        Run("click Base SaveProgress");
+        JsonNode saved = Fetch("players/ida/")["resources"]["money"];
+        PlayerPrefs.SetFloat("money_", 60.5f);
+        Host.Boot("Shop");
+        float price = Get<Byer>("ShopItem(Clone)").cena;
+        Run("click ShopItem(Clone) BuyNectar");
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        Assert.Equal(5.5, (double)saved);
+        Assert.Equal(60.5 - price, (double)Fetch("players/ida/")["resources"]["money"]);
     }
 
     [Fact]
