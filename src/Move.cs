@@ -17,8 +17,8 @@ public class Move : MonoBehaviour
     void Update()
     {
         if (t.position.x > 2500)
-            t.position = new Vector3(0, 0, -2500);
+            t.position = new Vector3(-2500, t.position.y, t.position.z);
         if (t.position.x  < -2500)
-            t.position = new Vector3(0, 0, 2500);
+            t.position = new Vector3(2500, t.position.y, t.position.z);
     }
 }

@@ -233,7 +233,8 @@ public class GameTests : Play
         Host.Boot("Game");
         Run("wait 30");
         Assert.True(Get<Rigidbody2D>("Balloon").velocity.y > 0);
-        Assert.Equal(-2500, Position("Cloud").z);
+        Assert.InRange(Position("Cloud").x, -2500, -2490);
+        Assert.Equal(new Vector3(Position("Cloud").x, 50, 0), Position("Cloud"));
         Assert.Equal(-5, Get<Rigidbody2D>("Plane").velocity.x);
         Assert.InRange(Get<Rigidbody2D>("Comet").velocity.x, -29, -10);
         Assert.Equal(5, Vector2.Distance(Get<Rigidbody2D>("Asteroid").velocity, new Vector2(0, 0)), 3);
