@@ -13,7 +13,7 @@ public class RandomSpinner : MonoBehaviour
         moveSpeed = Random.Range(1f, 180f);
         Quaternion currentRotation = Quaternion.Euler(new Vector3(0f, 0f, moveSpeed));
         rd.MoveRotation(currentRotation);
-        rd.AddForce(rd.transform.right * speed, ForceMode2D.Impulse);
+        rd.AddForce(currentRotation * Vector3.right * speed, ForceMode2D.Impulse);
     }
 
     void Update()

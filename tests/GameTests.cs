@@ -237,7 +237,7 @@ public class GameTests : Play
         Assert.Equal(new Vector3(Position("Cloud").x, 50, 0), Position("Cloud"));
         Assert.Equal(-5, Get<Rigidbody2D>("Plane").velocity.x);
         Assert.InRange(Get<Rigidbody2D>("Comet").velocity.x, -29, -10);
-        Assert.Equal(5, Vector2.Distance(Get<Rigidbody2D>("Asteroid").velocity, new Vector2(0, 0)), 3);
+        Assert.Equal(0, Vector2.Distance(Get<Rigidbody2D>("Asteroid").velocity, GameObject.Find("Asteroid").transform.right * 5), 3);
         Assert.True(GameObject.Find("Planet").transform.right.y > 0);
     }
 }

@@ -41,6 +41,8 @@ namespace UnityEngine
             foreach (var body in objects.Select(o => o.GetComponent<Rigidbody2D>()).Where(r => r != null))
             {
                 body.transform.position += (Vector3)(body.velocity * step);
+                body.transform.angle = body.dueAngle ?? body.transform.angle;
+                body.dueAngle = null;
             }
             foreach (var (a, b) in contacts.ToList())
             {

@@ -58,6 +58,8 @@ namespace UnityEngine
             this.z = z;
         }
 
+        public static Vector3 right => new Vector3(1, 0, 0);
+
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 
@@ -77,6 +79,12 @@ namespace UnityEngine
         public static Quaternion Euler(Vector3 euler)
         {
             return new Quaternion { z = euler.z };
+        }
+
+        public static Vector3 operator *(Quaternion rotation, Vector3 point)
+        {
+            float cos = MathF.Cos(rotation.z * MathF.PI / 180), sin = MathF.Sin(rotation.z * MathF.PI / 180);
+            return new Vector3(point.x * cos - point.y * sin, point.x * sin + point.y * cos, point.z);
         }
     }
 
@@ -163,9 +171,12 @@ namespace UnityEngine
             velocity = new Vector2(velocity.x + force.x, velocity.y + force.y);
         }
 
+        internal float? dueAngle;
+
+        // As in Unity, the body turns at the next physics step.
         public void MoveRotation(Quaternion rotation)
         {
-            transform.angle = rotation.z;
+            dueAngle = rotation.z;
         }
     }
 
