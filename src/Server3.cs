@@ -22,7 +22,7 @@ public class Server3 : MonoBehaviour
  
     IEnumerator S()
     {
-        UnityWebRequest request = UnityWebRequest.Put("https://gamedev-api.example/api/games/YOUR_GAME_ID/players/player_one/", "{'resources': {   'miod': 0,'crusta':0,'crustb':0,  'nektar': 43 ,'kriomiod': 0}}".Replace("'","\""));
+        using UnityWebRequest request = UnityWebRequest.Put("https://gamedev-api.example/api/games/YOUR_GAME_ID/players/player_one/", "{'resources': {   'miod': 0,'crusta':0,'crustb':0,  'nektar': 43 ,'kriomiod': 0}}".Replace("'","\""));
         // Устанавливаем заголовок
         request.SetRequestHeader("Content-Type", "application/json; charset=UTF-8");
         // The reply body is logged after the wait whatever the result, without checking for

@@ -48,7 +48,7 @@ public class perehod : MonoBehaviour
          
         PlayerPrefs.DeleteKey("username_");
         PlayerPrefs.DeleteAll();
-        var request = UnityWebRequest.Delete("https://api.gamelogs.example/api/games/GAME_ID_PLACEHOLDER/players/" + System.Uri.EscapeDataString(username ?? "") + "/");
+        using var request = UnityWebRequest.Delete("https://api.gamelogs.example/api/games/GAME_ID_PLACEHOLDER/players/" + System.Uri.EscapeDataString(username ?? "") + "/");
         yield return request.SendWebRequest();
 
     }
