@@ -24,9 +24,9 @@ public class Example : MonoBehaviour
             // Request and wait for the desired page.
             yield return webRequest.SendWebRequest();
             //Начало проверки
-            string[] pages = uri.Split('/');
-            // This is the index of the last element after splitting on '/'; for ".../players/bob"
-            // the label is "bob".
+            string[] pages = uri.TrimEnd('/').Split('/');
+            // This is the index of the last element after a trailing '/' is dropped and the rest split
+            // on '/'; for ".../players/bob/" the label is "bob".
             int page = pages.Length - 1;
             
             switch (webRequest.result)

@@ -94,7 +94,7 @@ public class Saver : MonoBehaviour
         // Request and wait for the desired page.
         yield return webRequest.SendWebRequest();
         //Начало проверки
-        string[] pages = uri.Split('/');
+        string[] pages = uri.TrimEnd('/').Split('/');
         int page = pages.Length - 1;
         switch (webRequest.result)
         //Проверка на правильность ответа от сервера

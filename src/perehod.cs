@@ -122,7 +122,7 @@ public class perehod : MonoBehaviour
             // Request and wait for the desired page.
             yield return webRequest.SendWebRequest();
 
-            string[] pages = uri.Split('/');
+            string[] pages = uri.TrimEnd('/').Split('/');
             int page = pages.Length - 1;
 
             switch (webRequest.result)
