@@ -2,7 +2,8 @@
  * Moves a 2D player body from the horizontal input axis, turns its sprite to face the pressed
  * direction, and applies an upward impulse while the body touches any collider and a jump key is
  * held. On start it restores the X and Y of the object tagged pla_g from device preferences, which
- * the save code writes. Setting velocity and jumping both require controlEnabled to be exactly 1.
+ * the save code writes. Setting velocity, turning and jumping all require controlEnabled to be
+ * exactly 1.
  */
 using UnityEngine;
 
@@ -63,7 +64,10 @@ public class Player_Control : MonoBehaviour
         // Стрелка влево, A
         if(Input.GetKey(KeyCode.LeftArrow)||Input.GetKey(KeyCode.A))
         {
+            if(controlEnabled==1)
+        {
         playerSprite.GetComponent<SpriteRenderer>().flipX=true;
+        }
         }
     }
     //Условия прыжка
