@@ -129,7 +129,7 @@ namespace UnityEngine
             }
         }
 
-        public Vector3 right => new Vector3(System.MathF.Cos(angle * System.MathF.PI / 180), System.MathF.Sin(angle * System.MathF.PI / 180), 0);
+        public Vector3 right => new Quaternion { z = angle } * Vector3.right;
 
         public void SetParent(Transform p)
         {

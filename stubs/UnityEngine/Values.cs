@@ -158,6 +158,7 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
+        internal float? dueAngle;
 
         public Vector2 position
         {
@@ -170,8 +171,6 @@ namespace UnityEngine
         {
             velocity = new Vector2(velocity.x + force.x, velocity.y + force.y);
         }
-
-        internal float? dueAngle;
 
         // As in Unity, the body turns at the next physics step.
         public void MoveRotation(Quaternion rotation)
