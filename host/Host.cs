@@ -103,14 +103,7 @@ public static class Host
                     Console.Error.WriteLine("no " + text + " on " + a.name);
                     return false;
                 }
-                try
-                {
-                    method.Invoke(target, null);
-                }
-                catch (TargetInvocationException e)
-                {
-                    Debug.LogError(e.InnerException);
-                }
+                PlayerLoop.Invoke(target, method);
                 return true;
             case "show":
                 Console.WriteLine(a.name + " position " + a.transform.position + " scale " + a.transform.localScale);

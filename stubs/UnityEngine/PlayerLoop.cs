@@ -101,10 +101,15 @@ namespace UnityEngine
 
         static void Call(MonoBehaviour b, string method, params object[] args)
         {
-            MethodInfo m = b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            Invoke(b, b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic), args);
+        }
+
+        // A script's exception is logged, as Unity does, and the frame goes on.
+        internal static void Invoke(object target, MethodInfo m, params object[] args)
+        {
             try
             {
-                m?.Invoke(b, args);
+                m?.Invoke(target, args);
             }
             catch (TargetInvocationException e)
             {
