@@ -13,7 +13,7 @@ public class Dobicha : MonoBehaviour
     float flag;
     float flag2;
     string username;
-    float addada;
+    float addedNektar;
     public SpriteRenderer spriteRenderer;
     public Sprite mySprite2;
     public Sprite mySprite;
@@ -61,7 +61,7 @@ public class Dobicha : MonoBehaviour
             {
                 collision.gameObject.GetComponent<Miod>().nektar += 0.1f;
                 nektar -= 0.1f;
-                addada += 0.1f;
+                addedNektar += 0.1f;
             }
             if(flag1 == 1)
             {
@@ -82,17 +82,17 @@ public class Dobicha : MonoBehaviour
         flag = 0;
         flag1 = 0;
         spriteRenderer.sprite = mySprite2;
-        if (flag2 == 0 && addada!=0)
+        if (flag2 == 0 && addedNektar!=0)
         {
             GameObject.Find("Base").GetComponent<Saver>().SaveProgress();
             flag2 = 1;
             StartCoroutine(Upload());
         }
-        addada = 0;
+        addedNektar = 0;
     }
     IEnumerator Upload()
     {
-        var data = "{ 'comment': 'Add nektar in Base',  'player_name': '".Replace("'", "\"") + EscapeJson(username) + "',   'resources_changed': {       'added_nektar_in_base': '+".Replace("'", "\"") + Mathf.Round(addada) + "'   }}".Replace("'", "\"");
+        var data = "{ 'comment': 'Add nektar in Base',  'player_name': '".Replace("'", "\"") + EscapeJson(username) + "',   'resources_changed': {       'added_nektar_in_base': '+".Replace("'", "\"") + Mathf.Round(addedNektar) + "'   }}".Replace("'", "\"");
         {
             
 
