@@ -18,7 +18,7 @@ public class perehod : MonoBehaviour
     private string zapros;
     public TMP_Text UsernameLabel;
     public TMP_Text Vivod1;
-    GameObject t;
+    GameObject errorBox;
     float signal;
     float rect;
     void Start()
@@ -34,8 +34,8 @@ public class perehod : MonoBehaviour
             signal = 0;
             Debug.Log("Error conected. Server is not avalibal now. Please, play with save fale.");
         }
-        t = GameObject.Find("Tekster");
-        t.GetComponent<RectTransform>().position = new Vector3(3000, 0, 0);
+        errorBox = GameObject.Find("Tekster");
+        errorBox.GetComponent<RectTransform>().position = new Vector3(3000, 0, 0);
     }
 
     // Update is called once per frame
@@ -43,7 +43,7 @@ public class perehod : MonoBehaviour
     {
         UsernameLabel.text = username;
     }
-    IEnumerator rfr()
+    IEnumerator DeleteProfile()
     {
          
         PlayerPrefs.DeleteKey("username_");
@@ -54,7 +54,7 @@ public class perehod : MonoBehaviour
     }
    public void StartDeleteProfile()
     {
-        StartCoroutine(rfr());
+        StartCoroutine(DeleteProfile());
     }
 
         public void TryLogin()
@@ -63,7 +63,7 @@ public class perehod : MonoBehaviour
         {
             PlayerPrefs.SetString("username_", username);
 
-            UnityEngine.SceneManagement.SceneManager.LoadScene(namee);
+            SceneManager.LoadScene(namee);
         }
         if (PlayerPrefs.HasKey("username_"))
         {
@@ -103,7 +103,7 @@ public class perehod : MonoBehaviour
             if (www.result != UnityWebRequest.Result.Success)
             {
                 Debug.LogError(www.error);
-                SignupSucceeded = 0; print("Произошла ошибка. Такое имя пользователя уже есть или вы не подключены к Интернету. Пожалуйста, повторите попытку."); Vivod1.text = "Произошла ошибка. Такое имя пользователя уже есть. Пожалуйста, повторите попытку."; t.GetComponent<RectTransform>().position = new Vector3(1093, 789, 0);
+                SignupSucceeded = 0; print("Произошла ошибка. Такое имя пользователя уже есть или вы не подключены к Интернету. Пожалуйста, повторите попытку."); Vivod1.text = "Произошла ошибка. Такое имя пользователя уже есть. Пожалуйста, повторите попытку."; errorBox.GetComponent<RectTransform>().position = new Vector3(1093, 789, 0);
             }
             else
             {
@@ -111,7 +111,7 @@ public class perehod : MonoBehaviour
                 SignupSucceeded = 1;
                 print(username);
                 PlayerPrefs.SetString("username_", username);
-                t.GetComponent<RectTransform>().position = new Vector3(3000, 0, 0);
+                errorBox.GetComponent<RectTransform>().position = new Vector3(3000, 0, 0);
             }
         }
     }
@@ -136,7 +136,7 @@ public class perehod : MonoBehaviour
                     break;
                 case UnityWebRequest.Result.Success:
                     webRequest.downloadHandler.text.Split('"');
-                    UnityEngine.SceneManagement.SceneManager.LoadScene(namee);
+                    SceneManager.LoadScene(namee);
                     break;
 
             }
