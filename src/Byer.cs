@@ -51,7 +51,7 @@ public class Byer : MonoBehaviour
     IEnumerator Upload()
     {
         {
-           var data = "{ 'comment': 'Add some nektar.Buy in The Orbital Shop.',  'player_name': '".Replace("'", "\"") + EscapeJson(PlayerPrefs.GetString("username_")) + "',   'resources_changed': {       'Add_of_honney': '+".Replace("'", "\"") + Mathf.Round(10) + "'   }}".Replace("'", "\"");
+           var data = "{ 'comment': 'Add some nektar.Buy in The Orbital Shop.',  'player_name': '".Replace("'", "\"") + JsonEscape(PlayerPrefs.GetString("username_")) + "',   'resources_changed': {       'Add_of_honney': '+".Replace("'", "\"") + Mathf.Round(10) + "'   }}".Replace("'", "\"");
            using (var request = UnityWebRequest.Post("https://game-api.example/api/games/GAME_ID_PLACEHOLDER/logs/", data, "application/json"))
             {
                 yield return request.SendWebRequest();
@@ -65,7 +65,7 @@ public class Byer : MonoBehaviour
     }
     IEnumerator Upload1()
     {
-        var data = "{ 'comment': 'Reduction of money. Buy in The Orbital Shop.',  'player_name': '".Replace("'", "\"") + EscapeJson(PlayerPrefs.GetString("username_")) + "',   'resources_changed': {       'Reduction_of_money': '-".Replace("'", "\"") + Mathf.Round(cena) + "'   }}".Replace("'", "\"");
+        var data = "{ 'comment': 'Reduction of money. Buy in The Orbital Shop.',  'player_name': '".Replace("'", "\"") + JsonEscape(PlayerPrefs.GetString("username_")) + "',   'resources_changed': {       'Reduction_of_money': '-".Replace("'", "\"") + Mathf.Round(cena) + "'   }}".Replace("'", "\"");
         using (var request = UnityWebRequest.Post("https://game-api.example/api/games/GAME_ID_PLACEHOLDER/logs/", data, "application/json"))
         {
             yield return request.SendWebRequest();
@@ -78,7 +78,7 @@ public class Byer : MonoBehaviour
     IEnumerator Upload2()
     {
         {
-            var data = "{'name':'".Replace("'", "\"") + EscapeJson(PlayerPrefs.GetString("username_")) + "',  'resources': {     'nektar': '".Replace("'", "\"") + Mathf.Round(PlayerPrefs.GetFloat("nektar_")) + "', 'miod': 0,'kriomiod': 0,'money':".Replace("'", "\"") + PlayerPrefs.GetFloat("money_").ToString(System.Globalization.CultureInfo.InvariantCulture) + "}}".Replace("'", "\"");
+            var data = "{'name':'".Replace("'", "\"") + JsonEscape(PlayerPrefs.GetString("username_")) + "',  'resources': {     'nektar': '".Replace("'", "\"") + Mathf.Round(PlayerPrefs.GetFloat("nektar_")) + "', 'miod': 0,'kriomiod': 0,'money':".Replace("'", "\"") + PlayerPrefs.GetFloat("money_").ToString(System.Globalization.CultureInfo.InvariantCulture) + "}}".Replace("'", "\"");
             using (var request = UnityWebRequest.Put("https://game-api.example/api/games/GAME_ID_PLACEHOLDER/players/" + PlayerPrefs.GetString("username_") + "/", data))
             {
                 request.SetRequestHeader("Content-Type", "application/json");
@@ -98,7 +98,7 @@ public class Byer : MonoBehaviour
             }
         }
     }
-    private static string EscapeJson(string value)
+    private static string JsonEscape(string value)
     {
         if (value == null) return string.Empty;
         var sb = new StringBuilder();

@@ -92,7 +92,7 @@ public class Dobicha : MonoBehaviour
     }
     IEnumerator Upload()
     {
-        var data = "{ 'comment': 'Add nektar in Base',  'player_name': '".Replace("'", "\"") + EscapeJson(username) + "',   'resources_changed': {       'added_nektar_in_base': '+".Replace("'", "\"") + Mathf.Round(addedNektar) + "'   }}".Replace("'", "\"");
+        var data = "{ 'comment': 'Add nektar in Base',  'player_name': '".Replace("'", "\"") + JsonEscape(username) + "',   'resources_changed': {       'added_nektar_in_base': '+".Replace("'", "\"") + Mathf.Round(addedNektar) + "'   }}".Replace("'", "\"");
         {
             
 
@@ -110,7 +110,7 @@ public class Dobicha : MonoBehaviour
 
         }
     }
-    private static string EscapeJson(string value)
+    private static string JsonEscape(string value)
     {
         if (value == null) return string.Empty;
         var sb = new StringBuilder();
