@@ -43,8 +43,7 @@ public class Byer : MonoBehaviour
             state = 1;
             PlayerPrefs.SetFloat("money_", GameObject.Find("Operator").GetComponent<Opers>().money);
             state1 = 1;
-            float nik = PlayerPrefs.GetFloat("nektar_");
-            PlayerPrefs.SetFloat("nektar_", nik + 10);
+            PlayerPrefs.SetFloat("nektar_", PlayerPrefs.GetFloat("nektar_") + 10);
             gameObject.GetComponent<RectTransform>().position = new Vector3(10000, 0, 0);
         }
     }

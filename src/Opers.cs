@@ -36,8 +36,7 @@ public class Opers : MonoBehaviour
     }
     public void derni()
     {
-        float f3 = 0f;
-        if (shopmiod !=0f && f3 == 0)
+        if (shopmiod !=0f)
         {
             PlayerPrefs.SetFloat("shopmiod_", 0f);
 
@@ -47,7 +46,6 @@ public class Opers : MonoBehaviour
             StartCoroutine(Upload3());
             shopmiod = 0;
             print("f");
-            f3 = 1;
         }
     }
     private static string JsonEscape(string value)
