@@ -23,7 +23,6 @@ public class Proverka : MonoBehaviour
     }
     IEnumerator Upload()
     {
-        byte[] myData = Encoding.UTF8.GetBytes("{This is some test data}");
         using(UnityWebRequest www = UnityWebRequest.Put("https://gamedev-api.example/api/games/YOUR_GAME_ID/players/player_one/", "{'name':'".Replace("'","\"")+username+"',  'resources': {     'nektar': 43 , 'miod': 0,'kriomiod': 0,'crusta':0,'crustb':0}}".Replace("'","\"")))
         {   
             print("{'name':'"+username+"',  'resources': {     'nektar': 43 , 'miod': 0,'kriomiod': 0,'crusta':0,'crustb':0}}".Replace("'","\""));

@@ -62,7 +62,6 @@ public class Saver : MonoBehaviour
 
     IEnumerator Upload()
     {
-        byte[] myData = Encoding.UTF8.GetBytes("{'name':'"+username+"',  'resources': {     'nektar': 43 , 'miod': 0,'kriomiod': 0,'crusta':0,'crustb':0}}".Replace("'","\""));
         // The body carries rounded nektar and unrounded money from Miod. For nektar 12.6 and money
         // 5, resources read "nektar": 13, "miodinshop": 0, "kriomiod": 0, "money":5.
         using(UnityWebRequest www = UnityWebRequest.Put("https://gamedev-api.example/api/games/YOUR_GAME_ID/players/"+username+"/", "{'name':'".Replace("'","\"")+username+"',  'resources': {     'nektar': ".Replace("'","\"")+Mathf.Round(GameObject.Find("Trigger_Mioda").GetComponent<Miod>().nektar)+", 'miodinshop': 0,'kriomiod': 0,'money':".Replace("'","\"")+GameObject.Find("Trigger_Mioda").GetComponent<Miod>().money.ToString(System.Globalization.CultureInfo.InvariantCulture)+"}}".Replace("'","\"")))
