@@ -10,7 +10,7 @@ using UnityEngine;
 public class Player_Control : MonoBehaviour
 {
     private Rigidbody2D body;
-    private float control;
+    private float horizontalInput;
     public float speed;
     public float jumpForce;
     private BoxCollider2D boxCollider;
@@ -46,11 +46,11 @@ public class Player_Control : MonoBehaviour
         //Установка скорости
         if(controlEnabled==1)
         {
-        control=Input.GetAxis("Horizontal");//Ось х
+        horizontalInput=Input.GetAxis("Horizontal");//Ось х
         verticalInput=Input.GetAxis("Vertical");//Ось y
         // Only horizontal velocity is overwritten, so gravity and jump impulses keep control of
         // the vertical speed.
-        body.velocity=new Vector2(control*speed,body.velocity.y);//Перемещение
+        body.velocity=new Vector2(horizontalInput*speed,body.velocity.y);//Перемещение
         }
         //Изменение направления взгляда в зависимости от перемещения
         // Стрелка вправо, D
