@@ -5,7 +5,7 @@ public class Operaotrd : MonoBehaviour
    public   float miod;
     public float miodMax;
     public float miodMin;
-    GameObject player;
+    GameObject platform;
     GameObject vrag;
     public float speed;
     public float flag;
@@ -20,7 +20,7 @@ public class Operaotrd : MonoBehaviour
     void Start()
     {
         miod = Random.Range(0, miodMax);
-        player = GameObject.Find("Platform");
+        platform = GameObject.Find("Platform");
         vrag = GameObject.Find("Dirizabl(Clone)");
         vrag.transform.position = new Vector3(vrag.transform.position.x, vrag.transform.position.y, 0);
         InteractionState = 3;
@@ -31,21 +31,21 @@ public class Operaotrd : MonoBehaviour
     void Update()
     {
         Vector2 vg = vrag.transform.position;
-        Vector2 player1 = player.transform.position;
-        if (Vector2.Distance(player1, vg) < 1000 && miod < miodMin)
+        Vector2 platformPosition = platform.transform.position;
+        if (Vector2.Distance(platformPosition, vg) < 1000 && miod < miodMin)
         {
-            vrag.transform.position = new Vector3(Vector2.MoveTowards(vg, player1, speed * Time.deltaTime).x, vrag.transform.position.y, 0);
+            vrag.transform.position = new Vector3(Vector2.MoveTowards(vg, platformPosition, speed * Time.deltaTime).x, vrag.transform.position.y, 0);
               
-            if (Mathf.Round(vg.x) == Mathf.Round(player1.x))
+            if (Mathf.Round(vg.x) == Mathf.Round(platformPosition.x))
             {
                 if (flag == 0)
                 {
-                    vrag.transform.position = new Vector3(player1.x, Vector2.MoveTowards(vg, player1, (speed/4)* Time.deltaTime).y, 0);
+                    vrag.transform.position = new Vector3(platformPosition.x, Vector2.MoveTowards(vg, platformPosition, (speed/4)* Time.deltaTime).y, 0);
                     print("g");
                     reg = 1;
                 }
 
-                if (Mathf.Abs(vrag.transform.position.y - player.transform.position.y) < DockTolerance)
+                if (Mathf.Abs(vrag.transform.position.y - platform.transform.position.y) < DockTolerance)
                 {
                     flag = 1;
                     State = 1;
