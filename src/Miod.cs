@@ -15,7 +15,7 @@ public class Miod : MonoBehaviour
     public float TriggerRadius;
     public GameObject vrag;
     private float Xf; 
-    private float vragSpeed;
+    private float rocketFlying;
     private float rt;
     public float money;
     public float shopmiod;
@@ -63,10 +63,10 @@ public class Miod : MonoBehaviour
                 nektar -= 40f;
                 GameObject.Find("Base").GetComponent<Saver>().SaveProgress();
                 StartCoroutine(Upload1());
-                vragSpeed = 1;
+                rocketFlying = 1;
             }
         }
-        if (vragSpeed == 1)
+        if (rocketFlying == 1)
         {
             vrag.transform.position = new Vector3(Vector2.MoveTowards(vg, VG1, speed * Time.deltaTime).x, Vector2.MoveTowards(vg, VG1, speed * Time.deltaTime).y, 0);
            GameObject.Find("Dum").GetComponent<SpriteRenderer>().enabled = true;
@@ -76,7 +76,7 @@ public class Miod : MonoBehaviour
         if (vrag.transform.position.y > 300)
         {
           
-            vragSpeed = 0f;
+            rocketFlying = 0f;
             rt = 1;
             state = 1f;
             vrag.transform.position = new Vector3(-52, 2, 0);
@@ -85,7 +85,7 @@ public class Miod : MonoBehaviour
             GameObject.Find("Dum").GetComponent<SpriteRenderer>().enabled = false;
         }
 
-        if (vragSpeed == 0f)
+        if (rocketFlying == 0f)
         {
            Xf = 1690;
         }
@@ -99,7 +99,7 @@ public class Miod : MonoBehaviour
             
             Xf += 0.09f;
         }
-        if (rt == 1 && vragSpeed == 1f)
+        if (rt == 1 && rocketFlying == 1f)
         {
             Xf = 128;
         }
