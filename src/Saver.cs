@@ -9,7 +9,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using System.Text;
 using UnityEngine.Networking;
 using TMPro;
 using UnityEngine.UI;
